@@ -80,6 +80,38 @@ public class JobTests : IDisposable
     }
 
     [Fact]
+    public void SplashShowsTopMostAndClosesAfter3Seconds()
+    {
+        Form oSplash = null;
+        Steps(() => (oSplash = Open<SplashScreen>())?.TopMost == true, () => oSplash.IsDisposed, CloseShell);
+        Functions.Start();
+        Assert.Equal(3, nStep);
+        Assert.InRange((DateTime.Now - dStart).TotalSeconds, 3, 10);
+    }
+
+    [Fact]
+    public void HelpAboutShowsVersionAndLinksAndOKEndsIt()
+    {
+        string[] aTexts = null;
+        Steps(() => Open<StandardShellWindow>() != null, () =>
+        {
+            Open<StandardShellWindow>().Menu.MenuItems[0].MenuItems[0].PerformClick();
+            return true;
+        }, () =>
+        {
+            Form oAbout = Open<HelpAbout>();
+            aTexts = oAbout?.Controls.Cast<Control>().Reverse().Select(c => c.Text + (c.Font.Underline ? " underlined" : "")).ToArray();
+            oAbout?.Controls.OfType<Button>().Single().PerformClick();
+            return oAbout != null;
+        }, () => Open<HelpAbout>() == null, CloseShell);
+        Functions.Start();
+        Assert.Equal(5, nStep);
+        Assert.Contains("\r Version " + VulcanRTFuncs.Functions.Version().Split(' ').Last() + "\r", aTexts[0]);
+        Assert.Equal(new[] { "Visit Kestrel on the web:", "Visit Visual Objects on the web:", "http://www.kestrelsoft.example underlined",
+            "http://www.voproduct.example underlined" }, aTexts.Skip(3));
+    }
+
+    [Fact]
     public void StartShowsAnErrorWithItsInnerErrorsAndReturns()
     {
         Application.Idle += ThrowOnce;

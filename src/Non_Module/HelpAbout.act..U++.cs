@@ -9,6 +9,35 @@ public class HelpAbout : DialogWindow
     protected PushButton oCCPushButton1;
     protected FixedBitmap oDCFixedBitmap1;
 
+    [ClipperCallingConvention(new string[] { "oParent", "uExtra" })]
+    public HelpAbout(params __Usual[] args)
+        : base((args != null && args.Length >= 1) ? args[0] : default(__Usual), (__Usual)"HelpAbout", (__Usual)true)
+    {
+        __Usual oParent = (args != null && args.Length >= 1) ? args[0] : default(__Usual);
+        __Usual uExtra = (args != null && args.Length >= 2) ? args[1] : default(__Usual);
+
+        Caption = (__Usual)"About StandardMDISQL";
+        Size = __Usual.op_Implicit((object)new Dimension((__Usual)440, (__Usual)240));
+
+        oDCAboutText = new FixedText(__Usual.op_Implicit((object)this), (__Usual)StandardMDISQL.Exe.HelpAboutIds.HELPABOUT_ABOUTTEXT,
+            __Usual.op_Implicit((object)new Point((__Usual)70, (__Usual)55)),
+            __Usual.op_Implicit((object)new Dimension((__Usual)350, (__Usual)130)));
+        ((Control)oDCAboutText).Show();
+
+        oCCPushButton1 = new PushButton(__Usual.op_Implicit((object)this), (__Usual)StandardMDISQL.Exe.HelpAboutIds.HELPABOUT_PUSHBUTTON1,
+            __Usual.op_Implicit((object)new Point((__Usual)350, (__Usual)10)),
+            __Usual.op_Implicit((object)new Dimension((__Usual)75, (__Usual)25)));
+        ((Control)oCCPushButton1).HyperLabel = __Usual.op_Implicit((object)new HyperLabel((__Usual)"PushButton1", (__Usual)"OK"));
+        ((Control)oCCPushButton1).Show();
+
+        oDCFixedBitmap1 = new FixedBitmap(__Usual.op_Implicit((object)this), (__Usual)StandardMDISQL.Exe.HelpAboutIds.HELPABOUT_FIXEDBITMAP1,
+            __Usual.op_Implicit((object)new Point((__Usual)10, (__Usual)140)),
+            __Usual.op_Implicit((object)new Dimension((__Usual)48, (__Usual)48)));
+        ((Control)oDCFixedBitmap1).Show();
+
+        PostInit(oParent, uExtra);
+    }
+
     [ClipperCallingConvention(new string[] { })]
     public virtual __Usual PushButton1(params __Usual[] args)
     {

@@ -6,6 +6,20 @@ public class SplashScreen : DialogWindow
 {
     protected FixedText oDCSplashText;
 
+    [ClipperCallingConvention(new string[] { "oParent", "uExtra" })]
+    public SplashScreen(params __Usual[] args)
+        : base((args != null && args.Length >= 1) ? args[0] : default(__Usual), (__Usual)"SplashScreen", (__Usual)false)
+    {
+        Caption = (__Usual)"Standard MDI SQL Application";
+        Size = __Usual.op_Implicit((object)new Dimension((__Usual)340, (__Usual)160));
+
+        oDCSplashText = new FixedText(__Usual.op_Implicit((object)this), (__Usual)StandardMDISQL.Exe.SplashScreenIds.SPLASHSCREEN_SPLASHTEXT,
+            __Usual.op_Implicit((object)new Point((__Usual)60, (__Usual)40)),
+            __Usual.op_Implicit((object)new Dimension((__Usual)210, (__Usual)50)),
+            (__Usual)"Visual Objects Standard Application\r\rLoading...");
+        ((Control)oDCSplashText).Show();
+    }
+
     [ClipperCallingConvention(new string[] { })]
     public override __Usual Timer(params __Usual[] args)
     {
