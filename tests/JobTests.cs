@@ -2,8 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 using StandardMDISQL.Exe;
+using Vulcan;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -71,6 +73,9 @@ public class JobTests : IDisposable
         throw new InvalidOperationException("Cannot start", new Exception("No display"));
     }
 
+    [MethodImpl(MethodImplOptions.NoInlining)]
+    private Error ErrorFromHere() => Functions.GetError(this, "Open failed");
+
     [Fact]
     public void StartShowsTheShellMaximizedUntilItIsClosed()
     {
@@ -118,5 +123,24 @@ public class JobTests : IDisposable
         Steps(ReadMessageBox);
         Assert.Equal(0, Functions.Start());
         Assert.Equal(new[] { "Error: Cannot start\r\nNo display" }, aShown);
+    }
+
+    [Fact]
+    public void ShowErrorShowsSQLErrorInfoAndErrorAndNothingForNil()
+    {
+        Steps(ReadMessageBox, ReadMessageBox, ReadMessageBox);
+        Functions.ShowError(__Usual.op_Implicit(new Vulcan.VO.SQLErrorInfo { ErrorMessage = "Table not found", SQLState = "42S02" }));
+        Functions.ShowError(__Usual.op_Implicit(ErrorFromHere()));
+        Functions.ShowError(default(__Usual));
+        Assert.Equal(new[] { "42S02: Table not found", "Open failed: Subsys: ODBC\r\nMethodSelf: JobTests\r\nFuncSym: JOBTESTS:ERRORFROMHERE\r\n" +
+            "CallFuncSym: JOBTESTS:SHOWERRORSHOWSSQLERRORINFOANDERRORANDNOTHINGFORNIL\r\n" }, aShown);
+    }
+
+    [Fact]
+    public void GetErrorNamesItsCallerAndTheCallersCaller()
+    {
+        Error oError = ErrorFromHere();
+        Assert.Equal(new object[] { "ODBC", "JOBTESTS:ERRORFROMHERE", "JOBTESTS:GETERRORNAMESITSCALLERANDTHECALLERSCALLER", "Open failed", this },
+            new object[] { oError.SubSystem, oError.FuncSym, oError.CallFuncSym, oError.Description, oError.MethodSelf });
     }
 }
