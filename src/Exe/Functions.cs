@@ -115,13 +115,13 @@ namespace StandardMDISQL.Exe
         [STAThread]
         public static int Start()
         {
-            XApp oXSharpApp;
+            XApp oXApp;
 
             Module1.AppInit();
             try
             {
-                oXSharpApp = new XApp();
-                oXSharpApp.Start();
+                oXApp = new XApp();
+                oXApp.Start();
             }
             catch (Exception e)
             {
@@ -133,7 +133,7 @@ namespace StandardMDISQL.Exe
                 }
                 ((TextBox)new ErrorBox(default(__Usual), (__Usual)cMessage)).Show();
             }
-            oXSharpApp = null;
+            oXApp = null;
 
             Module1.AppExit();
 
