@@ -10,7 +10,7 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-public class JobTests : IDisposable
+public class AppTests : IDisposable
 {
     private readonly DateTime dStart = DateTime.Now;
     private readonly List<string> aShown = new List<string>();
@@ -132,15 +132,15 @@ public class JobTests : IDisposable
         Functions.ShowError(__Usual.op_Implicit(new Vulcan.VO.SQLErrorInfo { ErrorMessage = "Table not found", SQLState = "42S02" }));
         Functions.ShowError(__Usual.op_Implicit(ErrorFromHere()));
         Functions.ShowError(default(__Usual));
-        Assert.Equal(new[] { "42S02: Table not found", "Open failed: Subsys: ODBC\r\nMethodSelf: JobTests\r\nFuncSym: JOBTESTS:ERRORFROMHERE\r\n" +
-            "CallFuncSym: JOBTESTS:SHOWERRORSHOWSSQLERRORINFOANDERRORANDNOTHINGFORNIL\r\n" }, aShown);
+        Assert.Equal(new[] { "42S02: Table not found", "Open failed: Subsys: ODBC\r\nMethodSelf: AppTests\r\nFuncSym: APPTESTS:ERRORFROMHERE\r\n" +
+            "CallFuncSym: APPTESTS:SHOWERRORSHOWSSQLERRORINFOANDERRORANDNOTHINGFORNIL\r\n" }, aShown);
     }
 
     [Fact]
     public void GetErrorNamesItsCallerAndTheCallersCaller()
     {
         Error oError = ErrorFromHere();
-        Assert.Equal(new object[] { "ODBC", "JOBTESTS:ERRORFROMHERE", "JOBTESTS:GETERRORNAMESITSCALLERANDTHECALLERSCALLER", "Open failed", this },
+        Assert.Equal(new object[] { "ODBC", "APPTESTS:ERRORFROMHERE", "APPTESTS:GETERRORNAMESITSCALLERANDTHECALLERSCALLER", "Open failed", this },
             new object[] { oError.SubSystem, oError.FuncSym, oError.CallFuncSym, oError.Description, oError.MethodSelf });
     }
 }
